@@ -1,0 +1,4 @@
+// The page only constructs it.
+public class ExcelFile
+{
+}
