@@ -252,7 +252,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
 
         else if (ddlGroup.SelectedItem.Value.ToString() == "1")
         {
-            BRANCHORGROUP = ddlgrouptype.SelectedItem.Text.ToString().Trim();
+            GROUPTYPE = ddlgrouptype.SelectedItem.Text.ToString().Trim();
             if (rdddlgrouptypeAll.Checked == true)
             {
 
@@ -386,7 +386,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
             string RemarksValue = Convert.ToString(dtSPMST_Import.Rows[0][4]);
             objSP.PrepareExecuteSpContent(paramValue, strSP_Name);
             dsReport_Order = objSP.Procedure_DataSet(paramValue, strSP_Name);
-            if (oGenericMethod.isObjNull("DS", dsReport_Order))
+            if (!oGenericMethod.isObjNull("DS", dsReport_Order))
                 return dsReport_Order;
         }
         return null;
@@ -656,6 +656,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
 
     protected void btnReportExport_Click(object sender, EventArgs e)
     {
+        fn_grpbranch();
         DataSet dsReport = new DataSet();
         oGenericMethod = new GenericMethod();
         dsReport = GetData();
