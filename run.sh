@@ -39,6 +39,5 @@ http {
 }
 CONF
 nginx -c /tmp/reports-nginx.conf
-page=GenericRoutines/Reporting/GenericReport.aspx
 for i in $(seq 60); do curl -sf -o /dev/null "http://127.0.0.1:8080/SignIn.axd" && break; sleep 1; done
-echo "Sign in: http://127.0.0.1:8080/SignIn.axd?userid=1&userbranchHierarchy=1,2&LastCompany=COM0000001&LastFinYear=2026-2027&FinYearStart=2026-04-01&FinYearEnd=2027-03-31&ExchangeSegmentID=1&StartdateFundsPayindate=2026-12-08,2026-12-09&userlastsegment=1&UserSegId=1&ReturnUrl=/$page"
+echo "Sign in: http://127.0.0.1:8080/SignIn.axd?userid=1&userbranchHierarchy=1,2&LastCompany=COM0000001&LastFinYear=2026-2027&FinYearStart=2026-04-01&FinYearEnd=2027-03-31&ExchangeSegmentID=1&StartdateFundsPayindate=2026-12-08,2026-12-09&userlastsegment=1&UserSegId=1&ReturnUrl=/GenericRoutines/Reporting/GenericReport.aspx"
