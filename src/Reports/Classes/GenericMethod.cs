@@ -9,13 +9,13 @@ public class GenericMethod
     // The report names of a type, as Text and Value (the short name).
     public DataTable GetFileName(string fileType)
     {
-        return oDBEngine.GetDataTable("Master_FileDetail", "FileDetail_Name as \"Text\", FileDetail_ShortName as \"Value\"", "FileDetail_Type='" + fileType + "'");
+        return oDBEngine.GetDataTable("Master_FileDetail", "FileDetail_Name as \"Text\", FileDetail_ShortName as \"Value\"", "FileDetail_Type=@p0", fileType);
     }
 
     // The definition row of a report: type, short name, name, stored procedure, remarks.
     public DataTable GetFileDetail(string fileType, string shortName)
     {
-        return oDBEngine.GetDataTable("Master_FileDetail", "*", "FileDetail_Type='" + fileType + "' and FileDetail_ShortName='" + shortName + "'");
+        return oDBEngine.GetDataTable("Master_FileDetail", "*", "FileDetail_Type=@p0 and FileDetail_ShortName=@p1", fileType, shortName);
     }
 
     public DateTime GetDate()

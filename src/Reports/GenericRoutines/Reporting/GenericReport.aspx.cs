@@ -436,7 +436,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
         String strTimeFormat = time.ToString("MM/dd/yyyy hh:mm:ss.fff").Replace("/", "").Replace(":", "").Replace(".", "");
 
         oRPT.Load(strPath);
-        oRPT.SetDatabaseLogon(strArrConn[2].Substring(strArrConn[2].IndexOf("=")).Trim(), strArrConn[3].Substring(strArrConn[3].IndexOf("=")).Trim(), strArrConn[0].Substring(strArrConn[0].IndexOf("=")).Trim(), strArrConn[1].Substring(strArrConn[1].IndexOf("=")).Trim(), false);
+        oRPT.SetDatabaseLogon(strArrConn[2].Substring(strArrConn[2].IndexOf("=") + 1).Trim(), strArrConn[3].Substring(strArrConn[3].IndexOf("=") + 1).Trim(), strArrConn[0].Substring(strArrConn[0].IndexOf("=") + 1).Trim(), strArrConn[1].Substring(strArrConn[1].IndexOf("=") + 1).Trim(), false);
 
         oRPT.SetDataSource(dsReport);
 
