@@ -236,7 +236,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
             else { CLIENTS = HiddenField_Client.Value; }
         }
 
-        if (ddlGroup.SelectedItem.Value.ToString() == "0")
+        if (ddlGroup.SelectedItem.Value == "0")
         {
             GROUPTYPE = "BRANCH";
             if (rdbranchAll.Checked == true)
@@ -250,9 +250,9 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
             }
         }
 
-        else if (ddlGroup.SelectedItem.Value.ToString() == "1")
+        else if (ddlGroup.SelectedItem.Value == "1")
         {
-            GROUPTYPE = ddlgrouptype.SelectedItem.Text.ToString().Trim();
+            GROUPTYPE = ddlgrouptype.SelectedItem.Text.Trim();
             if (rdddlgrouptypeAll.Checked == true)
             {
 
@@ -287,7 +287,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
         string strTODATE = String.Empty;
         string strFROMDATE = String.Empty;
 
-        if (Convert.ToString(RblDatePeriod.SelectedItem.Value) == "P")
+        if (RblDatePeriod.SelectedItem.Value == "P")
         {
             DateTime DtFromDate = Convert.ToDateTime(DtFrom.Value);
             strFROMDATE = DtFromDate.ToString("yyyy-MM-dd");
@@ -495,10 +495,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     #region ICallbackEventHandler Members
     void System.Web.UI.ICallbackEventHandler.RaiseCallbackEvent(string eventArgument)
     {
-        string tab_name = eventArgument.ToString();
-        string parameter = tab_name;
-
-        string[] strSplitValue = parameter.Split('~');
+        string[] strSplitValue = eventArgument.Split('~');
 
         string[] strSplitComma = strSplitValue[1].Split(',');
         string values = "";
@@ -626,7 +623,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     protected void btnhide_Click(object sender, EventArgs e)
     {
         fn_Segment();
-        if (ddlGroup.SelectedItem.Value.ToString() == "1" && HiddenField_Group.Value.ToString().Trim() == "")
+        if (ddlGroup.SelectedItem.Value == "1" && HiddenField_Group.Value.Trim() == "")
         {
             BindGroup();
         }
