@@ -43,8 +43,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     public void BindGroup()
     {
         ddlgrouptype.Items.Clear();
-        DataTable dsgroup = new DataTable();
-        dsgroup = oDBEngine.GetDataTable("tbl_master_groupmaster", "distinct gpm_Type", null);
+        DataTable dsgroup = oDBEngine.GetDataTable("tbl_master_groupmaster", "distinct gpm_Type", null);
         if (dsgroup.Rows.Count > 0)
         {
             ddlgrouptype.DataSource = dsgroup;
@@ -195,8 +194,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     }
     private void BindSegmentHtml()
     {
-        DataTable dtsegment = new DataTable();
-        dtsegment = oDBEngine.GetDataTable("(select exch_internalId,isnull((select exh_shortName from tbl_master_Exchange where exh_cntId=tbl_master_companyExchange.exch_exchId)+'-'+exch_segmentId" +
+        DataTable dtsegment = oDBEngine.GetDataTable("(select exch_internalId,isnull((select exh_shortName from tbl_master_Exchange where exh_cntId=tbl_master_companyExchange.exch_exchId)+'-'+exch_segmentId" +
             ",exch_membershiptype) as Comp from tbl_master_companyExchange where exch_compid='" + Session["LastCompany"].ToString() + "') as D"
             , "*", "Comp in(select seg_name from tbl_master_segment where seg_id=" + Session["userlastsegment"].ToString() + ")");
         if (dtsegment.Rows.Count > 0)
@@ -383,7 +381,6 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
         if (!oGenericMethod.isObjNull("DT", dtSPMST_Import, 1))
         {
             string strSP_Name = Convert.ToString(dtSPMST_Import.Rows[0][3]);
-            string RemarksValue = Convert.ToString(dtSPMST_Import.Rows[0][4]);
             objSP.PrepareExecuteSpContent(paramValue, strSP_Name);
             dsReport_Order = objSP.Procedure_DataSet(paramValue, strSP_Name);
             if (!oGenericMethod.isObjNull("DS", dsReport_Order))
@@ -395,7 +392,6 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     private void CreateReport(DataSet ds)
     {
         oGenericMethod = new GenericMethod();
-        DataSet dsReport = new DataSet();
         ReportDocument oRPT = new ReportDocument();
         DataTable dtHeaderFooters = null;
         string strheader = string.Empty;
@@ -405,7 +401,6 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
 
         if (txtHeader_hidden.Value.Length > 0 && int.TryParse(txtHeader_hidden.Value, out headerId))
         {
-            dtHeaderFooters = new DataTable();
             dtHeaderFooters = oDBEngine.GetDataTable("Master_HeaderFooter ", "Ltrim(Rtrim(HeaderFooter_Content)) Content", "HeaderFooter_id=" + headerId);
             if (!oGenericMethod.isObjNull("DataTable", dtHeaderFooters))
             {
@@ -415,7 +410,6 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
         }
         if (txtFooter_hidden.Value.Length > 0 && int.TryParse(txtFooter_hidden.Value, out footerId))
         {
-            dtHeaderFooters = new DataTable();
             dtHeaderFooters = oDBEngine.GetDataTable("Master_HeaderFooter ", "Ltrim(Rtrim(HeaderFooter_Content)) Content", "HeaderFooter_id=" + footerId);
             if (!oGenericMethod.isObjNull("DataTable", dtHeaderFooters))
             {
@@ -424,8 +418,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
             }
         }
 
-        dsReport = ds;
-        dsReport.WriteXmlSchema(ConfigurationManager.AppSettings["SaveCSVsql"] + "\\reports\\OrderConfirmationSlip.xsd");
+        ds.WriteXmlSchema(ConfigurationManager.AppSettings["SaveCSVsql"] + "\\reports\\OrderConfirmationSlip.xsd");
 
 
         string DBConnectionDefault = System.Configuration.ConfigurationManager.AppSettings["DBConnectionDefault"];
@@ -438,7 +431,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
         oRPT.Load(strPath);
         oRPT.SetDatabaseLogon(strArrConn[2].Substring(strArrConn[2].IndexOf("=") + 1).Trim(), strArrConn[3].Substring(strArrConn[3].IndexOf("=") + 1).Trim(), strArrConn[0].Substring(strArrConn[0].IndexOf("=") + 1).Trim(), strArrConn[1].Substring(strArrConn[1].IndexOf("=") + 1).Trim(), false);
 
-        oRPT.SetDataSource(dsReport);
+        oRPT.SetDataSource(ds);
 
         oRPT.SetParameterValue("@PrintDate", DateTime.Now.ToString("dd-MM-yyyy"));
         oRPT.SetParameterValue("@FinacialYear", Convert.ToString(Session["LastFinYear"]));
@@ -632,7 +625,6 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     {
         CbpButtons.JSProperties["cpClientMsg"] = null;
         CbpButtons.JSProperties["cpCommand"] = null;
-        new GenericMethod();
         string[] parameter = e.Parameter.Split('~');
         switch (parameter[0])
         {
@@ -654,9 +646,8 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     protected void btnReportExport_Click(object sender, EventArgs e)
     {
         fn_grpbranch();
-        DataSet dsReport = new DataSet();
         oGenericMethod = new GenericMethod();
-        dsReport = GetData();
+        DataSet dsReport = GetData();
         if (!oGenericMethod.isObjNull("DS", dsReport, 1))
         {
             CreateReport(dsReport);
