@@ -458,7 +458,7 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
     {
         if (Context.Session["userid"] == null)
         {
-            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "SighOff", "<script>SignOff();</script>");
+            this.Page.ClientScript.RegisterStartupScript(this.GetType(), "SignOff", "<script>SignOff();</script>");
         }
 
         String cbReference = Page.ClientScript.GetCallbackEventReference(this, "arg", "ReceiveServerData", "context");
@@ -533,8 +533,8 @@ public partial class GenericRoutines_Reporting_GenericReport : System.Web.UI.Pag
                 {
                     string strkey_Val = strSplitComma[i];
                     string[] strKey_ValSplit = strkey_Val.Split(';');
-                    string strkey_Valsegmnet = strKey_ValSplit[0];
-                    string[] strKey_ValSplitsegment = strkey_Valsegmnet.Split('-');
+                    string strkey_Valsegment = strKey_ValSplit[0];
+                    string[] strKey_ValSplitsegment = strkey_Valsegment.Split('-');
                     if (values == "")
                     {
                         if (strSplitValue[0] == "MAILEMPLOYEE")
